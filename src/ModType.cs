@@ -1,0 +1,10 @@
+/*
+ * Mode tag given to a Growth; the example data uses Multiply.
+ */
+using UnityEngine;
+
+public enum ModType
+{
+    Flat,
+    Multiply
+}
