@@ -1,4 +1,3 @@
-using CB;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using CB;
 using GALRANIA.DataLoader;
 using GALRANIA.XMLHelper;
 using System.Collections;
