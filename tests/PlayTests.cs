@@ -153,11 +153,12 @@ public class PlayTests
     [Fact]
     public void CostsAreSpentAllOrNone()
     {
-        var screens = Game.Screens(Game.Play(Game.NewFolder(), "key F\nclick Tab1\nclick Op1Operate\nclick Op1Operate\nclick Op1Operate\nclick Op1Operate\n"));
+        var gather = string.Concat(Enumerable.Repeat("click Op0Operate\n", 20)) + string.Concat(Enumerable.Repeat("click Op1Operate\n", 20));
+        var screen = Game.Screens(Game.Play(Game.NewFolder(), "click Tab0\n" + gather + "click Tab1\nclick Op1Operate\n")).Last();
 
-        Assert.Contains("Op1OperateText 仓库(3)", screens[6]);
-        Assert.Contains("Res1Value 木头 : 20.2/250.0", screens[6]);
-        Assert.Contains("Res2Value 石头 : 60.1/250.0", screens[6]);
+        Assert.Contains("Op1OperateText 仓库(0)", screen);
+        Assert.Contains("Res1Value 木头 : 20.0/100.0", screen);
+        Assert.Contains("Res2Value 石头 : 0.0/100.0", screen);
     }
 
     [Fact]
