@@ -57,9 +57,8 @@ namespace UnityEngine
                         }
                         Frame();
                         break;
-                    case "wait":
-                        var frames = Math.Round(float.Parse(arg, CultureInfo.InvariantCulture) / Step);
-                        for (int i = 0; i < frames; i++)
+                    case "wait" when float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds):
+                        for (int i = 0; i < Math.Round(seconds / Step); i++)
                         {
                             Frame();
                         }
