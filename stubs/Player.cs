@@ -85,7 +85,7 @@ namespace UnityEngine
             }
             Input._mouseDown = true;
             target.GetComponent<Button>()?.onClick.Invoke();
-            foreach (var handler in target.GetComponentsInChildren<IPointerDownHandler>().Where(h => ((Component)h).gameObject == target))
+            foreach (var handler in target._components.OfType<IPointerDownHandler>().ToList())
             {
                 handler.OnPointerDown(new PointerEventData());
             }
@@ -177,12 +177,13 @@ namespace UnityEngine
             {
                 var text = o.GetComponent<TextMeshProUGUI>();
                 var image = o.GetComponent<Image>();
-                if (text is null && (image is null || !image.enabled))
+                bool imageShown = image is not null && image.enabled;
+                if (text is null && !imageShown)
                 {
                     continue;
                 }
                 screen.Append(o.name);
-                if (image is not null && image.enabled)
+                if (imageShown)
                 {
                     screen.Append(' ').Append(image.color);
                 }

@@ -58,7 +58,7 @@ namespace UnityEngine
     {
         private readonly GameObject _parent;
         private readonly List<GameObject> _children = new List<GameObject>();
-        private readonly List<Component> _components = new List<Component>();
+        internal readonly List<Component> _components = new List<Component>();
 
         public bool activeSelf { get; private set; } = true;
 
