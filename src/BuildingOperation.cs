@@ -58,6 +58,7 @@ public class BuildingOperation : Operation
     public override bool Unlock()
     {
         _opUnlocked = true;
+        OnUnlocked?.Invoke();
         return true;
     }
 

@@ -240,9 +240,10 @@ public class GameManager : MonoBehaviour
 
         CheckDocComplete();
 
-        FileStream stream = new FileStream(playerdataPath + "Save.xml", FileMode.Open);
-        _save = xmlSerializer.Deserialize(stream) as PlayerData;
-        stream.Close();
+        using (FileStream stream = new FileStream(playerdataPath + "Save.xml", FileMode.Open))
+        {
+            _save = xmlSerializer.Deserialize(stream) as PlayerData;
+        }
 
         InitCollection();
 
@@ -280,7 +281,7 @@ public class GameManager : MonoBehaviour
         //记录退出时间
         _save.LastOnline = System.DateTime.Now;
 
-        FileStream stream = new FileStream(playerdataPath + "Save.xml", FileMode.OpenOrCreate);
+        FileStream stream = new FileStream(playerdataPath + "Save.xml", FileMode.Create);
         xmlSerializer.Serialize(stream, _save);
         stream.Close();
         Debug.Log("saved");
@@ -367,6 +368,7 @@ public class GameManager : MonoBehaviour
         {
             return;
         }
+        _save.LastOnline = System.DateTime.Now;
         PopupPanel.Ins.DisplayPanel(
             $"你离开了{_offlineTime}天, 是否观看广告获得双倍离线收益?(现实中60秒, 游戏中一天, 最大离线天数{_save.OfflineMax})",
             "不看广告", "观看广告",
@@ -404,6 +406,10 @@ public class GameManager : MonoBehaviour
 
         //找最后的数据是否保存了
         int endIndex = content.IndexOf("</PlayerData>");
+        if (endIndex < 0)
+        {
+            return;
+        }
         //只保留到结束标签为止的文本
         content = content.Substring(0, endIndex + 13);
 

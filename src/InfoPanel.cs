@@ -25,6 +25,7 @@ public class InfoPanel : MonoBehaviour
         public void DisplayInfo(string text,float duration)
         {
             gameObject.SetActive(true);
+            StopAllCoroutines();
             StartCoroutine(Show(text, duration));
         }
 

@@ -21,6 +21,10 @@ public class ResController : MonoBehaviour, IPointerDownHandler
 
     private void OnDisable()
     {
+        if (_resource == null)
+        {
+            return;
+        }
         _resource.OnUIChanged -= UpdateUI;
         TimeManager.OnDayPassed -= _resource.Tick;
         _resource.OnUnlocked -= Unlock;

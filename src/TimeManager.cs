@@ -23,6 +23,7 @@ public class TimeManager : MonoBehaviour
         else
         {
             Destroy(gameObject);
+            return;
         }
         StartCoroutine(TimePass());
     }
@@ -50,7 +51,7 @@ public class TimeManager : MonoBehaviour
             {
                 _day = 0;
                 _month++;
-                if (_month >= 13)
+                if (_month >= 12)
                 {
                     _month = 0;
                     _year++;

@@ -241,6 +241,11 @@ namespace UnityEngine
             return new Coroutine();
         }
 
+        public void StopAllCoroutines()
+        {
+            Player.StopRoutines(this);
+        }
+
         public void Invoke(string methodName, float time)
         {
             StartCoroutine(Later(methodName, time));

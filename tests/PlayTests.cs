@@ -12,9 +12,11 @@ public class PlayTests
     public void ExampleButtonWritesTheFiveExampleFiles()
     {
         var folder = Game.NewFolder();
+        var path = folder + "/XMLHelper/";
+        Directory.CreateDirectory(path);
+        File.WriteAllText(path + "OperationsExample.xml", new string(' ', 20000) + "old");
         Game.Play(folder, "click Example\n");
 
-        var path = folder + "/XMLHelper/";
         foreach (var file in new[] { "ResourcesExample.xml", "BuildingsExample.xml", "TabsExample.xml", "TechsExample.xml" })
         {
             Assert.True(File.Exists(path + file), file);
@@ -37,6 +39,16 @@ public class PlayTests
         Assert.Contains("Tab0Text 行动\nTab1Text 建筑\n", screen);
         Assert.DoesNotContain("科学", screen);
         Assert.DoesNotContain("Tab2", screen);
+
+        // Default data kept from a build with fewer resources leaves a resource slot empty.
+        var resources = (List<Res>)new XmlSerializer(typeof(List<Res>)).Deserialize(new StringReader(File.ReadAllText(folder + "/DefaultData/AllResources.xml")));
+        using (var stream = File.Create(folder + "/DefaultData/AllResources.xml"))
+        {
+            new XmlSerializer(typeof(List<Res>)).Serialize(stream, resources.Take(3).ToList());
+        }
+        var printed = Game.Play(folder, "");
+        Assert.DoesNotContain("Exception", printed);
+        Assert.Contains("Res2Value 石头 : 0.0/100.0", printed);
     }
 
     [Fact]

@@ -61,7 +61,7 @@ public class SaveTests
     }
 
     [Fact]
-    public void SaveLoadsWithAnOldTailAfterIt()
+    public void SaveLoadsWithAnOldTailAfterItAndAnUnfinishedSaveIsKept()
     {
         var folder = Game.NewFolder();
         Game.Play(folder, "click Tab0\nclick Op0Operate\nclick Save\n");
@@ -70,20 +70,25 @@ public class SaveTests
         var screen = Game.Screens(Game.Play(folder, "")).Last();
         Assert.Contains("食物 : 1.0/100.0", screen);
         Assert.EndsWith("</PlayerData>", File.ReadAllText(folder + "/PlayerData/Save.xml"));
+
+        var unfinished = File.ReadAllText(folder + "/PlayerData/Save.xml")[..3000];
+        File.WriteAllText(folder + "/PlayerData/Save.xml", unfinished);
+        Game.Play(folder, "");
+        Assert.Equal(unfinished, File.ReadAllText(folder + "/PlayerData/Save.xml"));
     }
 
     [Fact]
-    public void OfflineDaysAreOfferedOnLoadAndOnFocus()
+    public void OfflineDaysAreOfferedOnceOnLoadAndNotAgainOnFocus()
     {
         var folder = Game.NewFolder();
         Game.Play(folder, Farm + "click Save\n");
         LeftOnline(folder, 10);
-        var screens = Game.Screens(Game.Play(folder, "click PopupLeft\nfocus\nclick PopupRight\n"));
+        var screens = Game.Screens(Game.Play(folder, "click PopupLeft\nfocus\n"));
 
         Assert.Contains("PopupInfo 你离开了10天", screens[0]);
         Assert.Contains("食物 : 5.0/100.0", screens[1]);
-        Assert.Contains("PopupInfo 你离开了10天", screens[2]);
-        Assert.Contains("食物 : 15.0/100.0", screens[3]);
+        Assert.DoesNotContain("PopupInfo", screens[2]);
+        Assert.Contains("食物 : 5.0/100.0", screens[2]);
     }
 
     [Fact]

@@ -44,7 +44,7 @@ namespace GALRANIA.DataLoader
             {
                 Debug.Log("File does not exist");
             }
-            var fs = new FileStream(pathDefault + fileName, FileMode.Open);
+            using var fs = new FileStream(pathDefault + fileName, FileMode.Open);
 
             return (List<T>)xmlSerializer.Deserialize(fs);
 

@@ -110,7 +110,7 @@ namespace GALRANIA.XMLHelper
             // Serializes the whole list type. The XML root is therefore the list itself (for
             // example ArrayOfRes), with one child element per entry.
             var xmlS = new XmlSerializer(typeof(List<T>));
-            var fs = new FileStream(path+fileName,FileMode.OpenOrCreate);
+            var fs = new FileStream(path+fileName,FileMode.Create);
             xmlS.Serialize(fs,data);
             fs.Close();
         }
@@ -145,7 +145,7 @@ namespace GALRANIA.XMLHelper
         private static Tab InitializeTab(string name)
         {
 
-            var data = new Tab("行动", true);
+            var data = new Tab(name, true);
             data.AddOperation("收集食物");
             data.AddOperation("收集木头");
             data.AddOperation("收集石头");
