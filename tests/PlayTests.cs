@@ -41,10 +41,11 @@ public class PlayTests
         Assert.DoesNotContain("Tab2", screen);
 
         // Default data kept from a build with fewer resources leaves a resource slot empty.
-        var resources = (List<Res>)new XmlSerializer(typeof(List<Res>)).Deserialize(new StringReader(File.ReadAllText(folder + "/DefaultData/AllResources.xml")));
+        var serializer = new XmlSerializer(typeof(List<Res>));
+        var resources = (List<Res>)serializer.Deserialize(new StringReader(File.ReadAllText(folder + "/DefaultData/AllResources.xml")));
         using (var stream = File.Create(folder + "/DefaultData/AllResources.xml"))
         {
-            new XmlSerializer(typeof(List<Res>)).Serialize(stream, resources.Take(3).ToList());
+            serializer.Serialize(stream, resources.Take(3).ToList());
         }
         var printed = Game.Play(folder, "");
         Assert.DoesNotContain("Exception", printed);
