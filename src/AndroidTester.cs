@@ -49,8 +49,7 @@ public class AndroidTester : MonoBehaviour
     {
         try
         {
-            string str = "loveyou";
-            jc.CallStatic("SendUnity", str);
+            jc.CallStatic("SendUnity", "loveyou");
         }
         catch (System.Exception e)
         {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Text;
 
 public class PolicyOperation : ClickOperation
 {
@@ -48,9 +47,7 @@ public class PolicyOperation : ClickOperation
 
     public override string Detail()
     {
-        StringBuilder builder = new StringBuilder(50);
-        builder.Append(base.Detail());
-        return builder.ToString();
+        return base.Detail();
     }
 
     public override bool CanOperate()

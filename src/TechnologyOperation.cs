@@ -30,10 +30,9 @@ public class TechnologyOperation : Operation
 
     }
 
-    public TechnologyOperation(string opName, string name) : base(name)
+    public TechnologyOperation(string opName, string tech) : base(opName)
     {
-        Name = opName;
-        TechName = name;
+        TechName = tech;
         _tech = null;
     }
 

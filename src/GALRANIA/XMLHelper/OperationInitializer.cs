@@ -5,7 +5,6 @@
  * example, "X" becomes "建筑X" with "X" passed alongside.
  */
 using UnityEngine;
-using GALRANIA.XMLHelper;
 using System.Collections.Generic;
 namespace GALRANIA.XMLHelper
 {
