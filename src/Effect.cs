@@ -140,17 +140,17 @@ public class UnlockEffect<T> : Effect where T : Unlockable
     //解锁的名称
     public string UnlockName;
     //解锁对象
-    private T _t;
+    private T _unlockable;
 
     public T Unlockable
     {
         get
         {
-            if (_t == null)
+            if (_unlockable == null)
             {
-                _t = GameManager.Get<T>(UnlockName);
+                _unlockable = GameManager.Get<T>(UnlockName);
             }
-            return _t; 
+            return _unlockable; 
         }
     }
 
@@ -159,7 +159,7 @@ public class UnlockEffect<T> : Effect where T : Unlockable
     public UnlockEffect(string name)
     {
         UnlockName = name;
-        _t = null;
+        _unlockable = null;
     }
 
 

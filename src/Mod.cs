@@ -18,9 +18,9 @@ public class Mod
     public static float Sum(List<Mod> mods)
     {
         float sum = 0;
-        foreach (Mod i in mods)
+        foreach (Mod mod in mods)
         {
-            sum += i.Value;
+            sum += mod.Value;
         }
         return sum;
     }

@@ -32,9 +32,9 @@ public class Technology : Unlockable
             return false;
         if (!Cost.Spend(Costs))
             return false;
-        foreach (Effect i in OnLearnedEffects)
+        foreach (Effect effect in OnLearnedEffects)
         {
-            i.Apply();
+            effect.Apply();
         }
         IsUnlocked = true;
         OnUnlocked?.Invoke();
