@@ -44,8 +44,9 @@ public static class Program
         Add<AudioSource>(root, "AudioManager").gameObject.AddComponent<AudioManager>();
         Add<TextMeshProUGUI>(Add<DetailManager>(root, "Detail").gameObject, "DetailText");
 
+        var resourceCount = LoadDefault<Res>("AllResources").Count;
         var resources = Add<ResMasterController>(root, "Resources").gameObject;
-        for (int i = 0; i < LoadDefault<Res>("AllResources").Count; i++)
+        for (int i = 0; i < resourceCount; i++)
         {
             var res = Add<Image>(resources, "Res" + i).gameObject;
             res.AddComponent<ResController>();
